@@ -9,12 +9,14 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        if (args.Length == 0 || args.Length > 2 || Array.IndexOf(new[] { "redbean", "songpyeon", "parts" }, args[0]) < 0)
+        RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+        if (args.Length == 0 || args.Length > 2 || Array.IndexOf(new[] { "redbean", "songpyeon", "parts" }, args[0]) < 0
+            || (args.Length == 2 && !Enum.TryParse(args[1], out platform)))
         {
             Console.Error.WriteLine("사용법: dotnet run --project example -- redbean|songpyeon|parts [WebGLPlayer]");
             return 2;
         }
-        Player player = new Player(args[0], args.Length == 2 ? Enum.Parse<RuntimePlatform>(args[1]) : RuntimePlatform.LinuxPlayer);
+        Player player = new Player(args[0], platform);
         Console.WriteLine(player.Screen);
         string line;
         while ((line = Console.ReadLine()) != null)
