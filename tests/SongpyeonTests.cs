@@ -55,6 +55,7 @@ public class SongpyeonTests
     [Theory]
     [InlineData("강낭콩,설탕,볶은깨", "멥쌀가루", "물", 0.715f, "100", "최고의 송편이에요!")]
     [InlineData("강낭콩,설탕,치즈", "멥쌀가루", "우유", 0.705f, "40", "속 재료가 조금\\n이상하고, 덜 찐 것 같아요!")]
+    [InlineData("강낭콩,설탕,치즈", "밀가루", "물", 0.715f, "60", "속 재료와 반죽이\\n조금 이상한 것 같아요!")]
     [InlineData("강낭콩,치즈,간장", "밀가루", "물", 1.005f, "50", "속 재료와 반죽이\\n조금 이상한 것 같아요!")]
     [InlineData("치즈,간장,멸치", "감자전분", "식용유", 1.015f, "30", "속 재료와 반죽이\\n조금 이상하고,\\n너무 오래 찐 것 같아요!")]
     public void TagBandsAndScores(string fillings, string main, string sub, float steaming, string score, string message)

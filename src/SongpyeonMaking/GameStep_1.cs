@@ -31,8 +31,8 @@ namespace SongpyeonMaking
         {
             ingredientResourceList = new List<IngredientResource>();
 
-            // Only the length of this list is used, to cap how many buttons get an image and name.
-            // The button data itself comes from ingredientResourceList.
+            // This list is not read: the button data, and how many buttons get it, come from
+            // ingredientResourceList.
             ingredientResources = new List<string> {
             "강남콩",
             "고추장",
@@ -75,7 +75,7 @@ namespace SongpyeonMaking
 
                 // Buttons past the list length keep their old look, but they still get a click
                 // listener.
-                if (i < ingredientResources.Count)
+                if (i < ingredientResourceList.Count)
                 {
                     newButton.GetComponentInChildren<RawImage>().texture = ingredientResourceList[i].image;
                     newButton.GetComponentInChildren<TextMeshProUGUI>().text = ingredientResourceList[i].name; // 버튼 텍스트 변경
