@@ -50,11 +50,11 @@ namespace RedBeanGame
         {
             // The true argument includes inactive children. GamePlay has already been hidden when
             // the result state opens.
-            int listOfIngredients = RedBean.GamePlay.instance.GetComponentInChildren<GameStep_1>(true).GetScore();
+            int correctIngredientCount = RedBean.GamePlay.instance.GetComponentInChildren<GameStep_1>(true).GetScore();
             int progress = RedBean.GamePlay.instance.GetComponentInChildren<GameStep_2>(true).GetScore();
             int saealsimIndex = RedBean.GamePlay.instance.GetComponentInChildren<GameStep_3>(true).GetSaealsimIndex();
 
-            Debug.Log("정상속재료 갯수:" + listOfIngredients.ToString());
+            Debug.Log("정상속재료 갯수:" + correctIngredientCount.ToString());
             Debug.Log("팥죽 익힘 정도:" + progress.ToString());
             Debug.Log("선택된 새알심 인덱스:" + saealsimIndex.ToString());
 
@@ -63,7 +63,7 @@ namespace RedBeanGame
             int aScore;
 
             // 정상 재료 2개는 40점, 3개는 50점, 그 외는 30점
-            switch (listOfIngredients)
+            switch (correctIngredientCount)
             {
                 case 2:
                     aTag = "A2";
@@ -102,7 +102,6 @@ namespace RedBeanGame
             string message = GetCombinedMessage(aTag, bTag);
             // The total ranges from 60 to 100.
             int finalScore = aScore + bScore;
-            string result = message ?? "";
 
             // 결과 출력
             Debug.Log($"테스트용> 스코어: {finalScore}점, 태그: {aTag} + {bTag}, 메시지: {message}");
@@ -114,7 +113,7 @@ namespace RedBeanGame
 
             // D2 pads to at least two digits, so 60 shows as "60" and 100 as "100".
             textFinalScore.text = finalScore.ToString("D2");
-            textFinalMessage.text = result;
+            textFinalMessage.text = message;
             // saealsimIndex must be a valid index into finalSpriteList.
             finalImage.sprite = finalSpriteList[saealsimIndex];
 

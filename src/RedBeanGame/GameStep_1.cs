@@ -102,12 +102,12 @@ namespace RedBeanGame
 
             // Slots fill in order, and the next free slot's index equals the number already
             // picked.
-            var vitalImage = selectedIngredientParent.GetChild(cookedIngredients.Count);
+            var selectedView = selectedIngredientParent.GetChild(cookedIngredients.Count);
             // Every button label must match a resource name, because Find returns null otherwise.
             selectedIngredient = ingredientResources.Find(x => x.name == selectedText);
-            vitalImage.GetComponent<RawImage>().texture = selectedIngredient.selectedImage;
-            vitalImage.GetComponent<RawImage>().SetNativeSize();
-            vitalImage.gameObject.SetActive(true);
+            selectedView.GetComponent<RawImage>().texture = selectedIngredient.selectedImage;
+            selectedView.GetComponent<RawImage>().SetNativeSize();
+            selectedView.gameObject.SetActive(true);
             cookedIngredients.Add(selectedText);
         }
 
@@ -137,20 +137,20 @@ namespace RedBeanGame
         public int GetScore()
         {
 
-            var goolayeon = new List<string>();
-            goolayeon.Add("팥");
-            goolayeon.Add("찹쌀");
-            goolayeon.Add("찹쌀가루");
+            var correctIngredients = new List<string>();
+            correctIngredients.Add("팥");
+            correctIngredients.Add("찹쌀");
+            correctIngredients.Add("찹쌀가루");
 
-            int listOfIngredients = 0;
-            foreach (var chip in cookedIngredients)
+            int correctIngredientCount = 0;
+            foreach (var ingredient in cookedIngredients)
             {
-                if (goolayeon.Contains(chip))
+                if (correctIngredients.Contains(ingredient))
                 {
-                    listOfIngredients += 1;
+                    correctIngredientCount += 1;
                 }
             }
-            return listOfIngredients;
+            return correctIngredientCount;
         }
 
         /// <summary>
