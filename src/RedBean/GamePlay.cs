@@ -38,8 +38,8 @@ namespace RedBean
         // GameStep_1 > GameStep_2 > GameStep_3 > GameStep_4 순서로 진행됩니다.
         public void OnClickNextStep()
         {
-            // Moves to the next enum value by integer, so PlayState values must be consecutive.
-            SetState((PlayState)((int)gameState + 1));
+            // Moves to the next enum value, so PlayState values must be consecutive.
+            SetState(gameState + 1);
         }
 
 

@@ -37,9 +37,9 @@ namespace SongpyeonMaking
 
         public void OnClickNextStep() // 버튼에서 사용
         {
-            // Moves to the next enum value. The cast assumes gameViews is ordered like PlayState
+            // Moves to the next enum value. This assumes gameViews is ordered like PlayState
             // and has an entry for that value.
-            SetState((PlayState)(int)gameState + 1);
+            SetState(gameState + 1);
         }
 
         public void SetState(PlayState state)
