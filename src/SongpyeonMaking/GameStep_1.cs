@@ -64,9 +64,8 @@ namespace SongpyeonMaking
 
             foreach (Transform child in selectedIngredientParent)
             {
-                Component viewComponent = child;
-                viewComponent.GetComponent<RawImage>().texture = null; // 인스펙터뷰 이미지 제거
-                viewComponent.gameObject.SetActive(false);
+                child.GetComponent<RawImage>().texture = null; // 인스펙터뷰 이미지 제거
+                child.gameObject.SetActive(false);
             }
 
             for (int i = 0; i < ingredientButtonParent.childCount; i++)
@@ -135,9 +134,8 @@ namespace SongpyeonMaking
 
             foreach (Transform child in selectedIngredientParent)
             {
-                Component viewComponent = child;
-                viewComponent.GetComponent<RawImage>().texture = null; // 인스펙터뷰 이미지 제거
-                viewComponent.gameObject.SetActive(false);
+                child.GetComponent<RawImage>().texture = null; // 인스펙터뷰 이미지 제거
+                child.gameObject.SetActive(false);
             }
 
             foreach (Transform child in ingredientButtonParent)
@@ -152,7 +150,7 @@ namespace SongpyeonMaking
             // These names are compared for exact equality with the selected button texts. A
             // spelling that differs from the names in ingredientResourceList will never match and
             // never score.
-            List<string> weight = new List<string>
+            List<string> correctIngredients = new List<string>
             {
                 "강낭콩",
                 "설탕",
@@ -162,7 +160,7 @@ namespace SongpyeonMaking
             int score = 0;
             foreach (string ingredient in cookedIngredients)
             {
-                if (weight.Contains(ingredient))
+                if (correctIngredients.Contains(ingredient))
                 {
                     score++;
                 }

@@ -143,9 +143,8 @@ namespace SongpyeonMaking
 
             foreach (Transform child in selectedIngredientParent)
             {
-                Component viewComponent = child;
-                viewComponent.GetComponentInChildren<RawImage>().texture = null; // 인스펙터뷰 이미지 제거
-                viewComponent.gameObject.SetActive(false);
+                child.GetComponentInChildren<RawImage>().texture = null; // 인스펙터뷰 이미지 제거
+                child.gameObject.SetActive(false);
             }
 
             foreach (Transform child in mainIngredientButtonParent)
@@ -163,7 +162,7 @@ namespace SongpyeonMaking
         /// </summary>
         public bool GetScore()
         {
-            return mainIngredient == "멥쌀가루" && subIngredient == "물"? true : false;
+            return mainIngredient == "멥쌀가루" && subIngredient == "물";
         }
     }
 }

@@ -58,7 +58,7 @@ namespace SongpyeonMaking
 
             while (elapsedTime < duration)
             {
-                cookingProgressSlider.value = ((float)elapsedTime / (float)duration) * cookingProgressSlider.maxValue;
+                cookingProgressSlider.value = (elapsedTime / duration) * cookingProgressSlider.maxValue;
 
                 elapsedTime += Time.deltaTime;
 
